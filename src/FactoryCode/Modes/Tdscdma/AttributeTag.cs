@@ -1,0 +1,28 @@
+namespace NationalInstruments.InstrumentFramework.RFmx.Tdscdma
+{
+    /// <summary>
+    /// The tags by which the host finds the attributes of the TD-SCDMA mode and its measurements.
+    /// </summary>
+    public enum AttributeTag
+    {
+        Frequency_Start,
+        Frequency_Delta,
+        Occupied_Bandwidth_Enabled,
+        All_Traces_Enabled,
+        RBW_Auto_Enabled,
+        RBW,
+        RBW_Filter_Type,
+        Auto_Sweep_Time_Enabled,
+        Sweep_Time,
+        Averaging_Enabled,
+        Averaging_Count,
+        Averaging_Type,
+        Number_Of_Analysis_Threads,
+        Result_Occupied_Bandwidth,
+        Result_Absolute_Power,
+        Result_Start_Frequency,
+        Result_Stop_Frequency,
+        Result_Span,
+        OBW_Trace
+    }
+}
